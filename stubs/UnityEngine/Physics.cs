@@ -46,11 +46,11 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Vector3 overlap = new Vector3(), point = new Vector3();
+                    Vector3 pa = a.transform.position, pb = b.transform.position, overlap = new Vector3(), point = new Vector3();
                     for (int k = 0; k < 3; k++)
                     {
-                        float low = Math.Max(a.transform.position[k] - a.size[k] / 2, b.transform.position[k] - b.size[k] / 2);
-                        float high = Math.Min(a.transform.position[k] + a.size[k] / 2, b.transform.position[k] + b.size[k] / 2);
+                        float low = Math.Max(pa[k] - a.size[k] / 2, pb[k] - b.size[k] / 2);
+                        float high = Math.Min(pa[k] + a.size[k] / 2, pb[k] + b.size[k] / 2);
                         overlap[k] = high - low;
                         point[k] = (low + high) / 2;
                     }
