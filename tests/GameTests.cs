@@ -97,6 +97,8 @@ public class GameTests
         Do("wait 2.1", "swipe 400 1100 500 500");
         Assert.True(puck == null);
         Assert.True(Find("puck").rigidbody.velocity.x > 0 && Find("puck").rigidbody.velocity.z > left.z);
+        Do("wait 2.1", "tap 400 1100");
+        Assert.Equal(0, Find("puck").transform.rotation.y);
     }
 
     [Fact]

@@ -16,9 +16,9 @@ public class UploadingTheScore : MonoBehaviour {
     // Use this for initialization
     IEnumerator Start()
     {
-        high1 = int.Parse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore1);
-        high2 = int.Parse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore2);
-        high3 = int.Parse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore3);
+        int.TryParse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore1, out high1);
+        int.TryParse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore2, out high2);
+        int.TryParse(GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>().highscore3, out high3);
         databaseIzvlaciInfo = GameObject.FindGameObjectWithTag("database").GetComponent<DatabaseIzvlaciInfo>();
         score = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Score>();
         name = databaseIzvlaciInfo.yourName;

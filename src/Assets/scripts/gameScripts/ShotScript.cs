@@ -37,7 +37,7 @@ public class ShotScript : MonoBehaviour
                     hasThisPuckBeenShooted = true;
                     distanceBetweenTouches.x = beginingTouchPos.x - endingTouchPos.x;
                     distanceBetweenTouches.y = Mathf.Abs(beginingTouchPos.y - endingTouchPos.y);
-                    rotatingAmountToSides = Mathf.Sin(distanceBetweenTouches.x / distanceBetweenTouches.y) * 180 / Mathf.PI;
+                    rotatingAmountToSides = distanceBetweenTouches.y == 0 ? 0 : Mathf.Sin(distanceBetweenTouches.x / distanceBetweenTouches.y) * 180 / Mathf.PI;
                     upRotationAmount = (distanceBetweenTouches.y / Screen.height * 100) / smoothRotationDamp;
                     transform.rotation = Quaternion.Euler(-upRotationAmount, -rotatingAmountToSides, transform.rotation.z);
                     rigidbody.AddRelativeForce(0, 0, (distanceBetweenTouches.y / Screen.height * 100) * Time.deltaTime * shootingForce);
